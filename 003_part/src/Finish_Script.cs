@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class Finish_Script : MonoBehaviour
+{
+ /// <summary>
+ /// Only logs; tags other than "AI" and "Player" are ignored.
+ /// </summary>
+ public void OnTriggerEnter(Collider other)
+ {
+        if(other.GetComponent<Collider>().tag == "AI")
+        Debug.Log("You Lose the Game");
+        if(other.GetComponent<Collider>().tag == "Player")
+        Debug.Log("You Win the Game");
+ }
+}
