@@ -116,7 +116,8 @@ public static class Program
 			// Physics' part: the wheels speed up under torque and slow under the brake; the car moves 10 m toward its target.
 			ai.wheelRL.rpm += 2 * (ai.wheelRL.motorTorque - ai.wheelRL.brakeTorque);
 			Vector3 to = ((Transform)ai.path[ai.currentPathObj]).position, at = ai.transform.position;
-			Vector3 step = new Vector3(to.x - at.x, 0, to.z - at.z) * (10 / new Vector3(to.x - at.x, 0, to.z - at.z).magnitude);
+			Vector3 toward = new Vector3(to.x - at.x, 0, to.z - at.z);
+			Vector3 step = toward * (10 / toward.magnitude);
 			ai.transform.position = new Vector3(at.x + step.x, 0, at.z + step.z);
 		}
 
