@@ -9,9 +9,11 @@ public static class Program
 	static GameObject Part(string name) { GameObject part = new GameObject(name); part.AddComponent<Renderer>(); return part; }
 	static Texture Tex(string name) { return new Texture { name = name }; }
 
-	// The garage at 800x480, with the ad object enabled and started.
+	// The garage at 800x480: the engine makes it before the screen has its size, then starts it.
+	// The ad object is enabled and started.
 	public static Gardge_GUI Garage()
 	{
+		Gardge_GUI garage = new GameObject("Garage").AddComponent<Gardge_GUI>();
 		Screen.width = 800;
 		Screen.height = 480;
 		GameObject ads = new GameObject("Ads");
@@ -20,7 +22,6 @@ public static class Program
 		ads.SendMessage("OnEnable");
 		ads.SendMessage("Start");
 
-		Gardge_GUI garage = new GameObject("Garage").AddComponent<Gardge_GUI>();
 		garage.body = new[] { Part("Body"), Part("Doors") };
 		garage.wheel = new[] { Part("WheelFL"), Part("WheelFR"), Part("WheelRL"), Part("WheelRR") };
 		garage.colors = new[] { "Red", "Blue", "Yellow", "White", "RedWheel", "BlueWheel", "YellowWheel", "BlackWheel" }
@@ -64,7 +65,7 @@ public static class Program
 		ai.breakingMesh = Part("BrakeLight").GetComponent<Renderer>();
 		ai.idleBreakLight = new Material { name = "BrakeLightIdle" };
 		ai.activeBreakLight = new Material { name = "BrakeLightActive" };
-		ai.gearRatio = new[] { 40, 80, 120, 160, 200 };
+		ai.gearRatio = new[] { 40, 80, 120, 150 };
 		ai.isControll = true;
 		PlayerPrefs.SetString("SoundOn", "True");
 		ai.Start();

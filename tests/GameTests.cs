@@ -74,6 +74,7 @@ public class GameTests
 	[Fact]
 	public void RaceLoadsTheGameWithOneInterstitialAndBackLoadsTheMenu()
 	{
+		Screen.width = Screen.height = 0;
 		Gardge_GUI garage = Program.Garage();
 		Click(garage, 650, 360);
 		Assert.Equal("PlayGame", Application.loadedLevelName);
@@ -191,6 +192,9 @@ public class GameTests
 		ai.EngineSound();
 		Assert.Equal(1.5f, audio.pitch);
 		Assert.True(audio.isPlaying);
+		ai.currentSpeed = 80;
+		ai.EngineSound();
+		Assert.Equal(2f, audio.pitch);
 
 		PlayerPrefs.SetString("SoundOn", "False");
 		ai.EngineSound();

@@ -60,9 +60,9 @@ public class AICarScript : MonoBehaviour
 		float currentRatio;
 		float rpm;
 
-		// Finds the first gear whose upper speed is above the current speed. The gearRatio values
-		// must be in ascending order.
-		for (i = 0; i < gearRatio.Length; i++)
+		// Finds the first gear whose upper speed is above the current speed, or else the last gear.
+		// The gearRatio values must be in ascending order.
+		for (i = 0; i < gearRatio.Length - 1; i++)
 		{
 			if (gearRatio[i] > currentSpeed)
 			{

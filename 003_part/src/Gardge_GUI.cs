@@ -36,9 +36,11 @@ public class Gardge_GUI : MonoBehaviour {
 	public Texture yellowWheel;
 	public Texture redWheel;
 
-	private float SW=Screen.width;
-	private float SH=Screen.height;
+	private float SW;
+	private float SH;
 	public void Start () {
+		SW=Screen.width;
+		SH=Screen.height;
 		rects = new Rect[8];
 		// Height uses Screen.width so each swatch stays square.
 		rects[0]= new Rect(Screen.width*0.01f,Screen.height*0.16f,Screen.width*0.1f,Screen.width*0.1f);
@@ -143,7 +145,7 @@ public class Gardge_GUI : MonoBehaviour {
 		// Swatches are drawn first, then invisible buttons over the same rects take the clicks.
 		setTexture();
 		setClick();
-		GUI.Button(new Rect(0,SH*0.02f,SW*0,SH*0.1f),"Car PAINT",leftStyle);
+		GUI.Button(new Rect(0,SH*0.02f,SW*0.5f,SH*0.1f),"Car PAINT",leftStyle);
 		GUI.Button(new Rect(SW*0.5f,SH*0.02f,SW*0.5f,SH*0.1f),"Car Wheel",rigthStyle);
 
 
