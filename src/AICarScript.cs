@@ -47,9 +47,9 @@ public class AICarScript : MonoBehaviour
 			{
 				current = RuntimeServices.Coerce(current, typeof(Transform));
 			}
-			Transform clone = (Transform)current;
-			path.Add(clone);
-			UnityRuntimeServices.Update(enumerator, clone);
+			Transform waypoint = (Transform)current;
+			path.Add(waypoint);
+			UnityRuntimeServices.Update(enumerator, waypoint);
 		}
 	}
 
@@ -100,7 +100,7 @@ public class AICarScript : MonoBehaviour
 			GetSteer();
 			Transform nextWaypoint = path[currentPathObj] as Transform;
 			Vector3 relativePoint = transform.InverseTransformPoint(nextWaypoint.position);
-			float steeringAngle = Mathf.Atan2(relativePoint.x, relativePoint.z) * 57.29578f;
+			float steeringAngle = Mathf.Atan2(relativePoint.x, relativePoint.z) * Mathf.Rad2Deg;
 			Vector3 steerAngleOnAxisY = new Vector3(0, steeringAngle, 0);
 			// Scaling by deltaTime turns the body by steeringAngle degrees per second, not per
 			// frame.
@@ -117,7 +117,7 @@ public class AICarScript : MonoBehaviour
 	public virtual void GetSteer()
 	{
 		Transform nextWaypoint = path[currentPathObj] as Transform;
-		Vector3 relativePoint = transform.InverseTransformPoint(new Vector3(nextWaypoint.position.x, nextWaypoint.position.y, nextWaypoint.position.z));
+		Vector3 relativePoint = transform.InverseTransformPoint(nextWaypoint.position);
 		float steer = maxSteer * (relativePoint.x / relativePoint.magnitude);
 		wheelFL.steerAngle = steer;
 		wheelFR.steerAngle = steer;

@@ -120,6 +120,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Deg2Rad = MathF.PI / 180f;
+		public const float Rad2Deg = 1f / Deg2Rad;
 		public static float Atan2(float y, float x) { return MathF.Atan2(y, x); }
 		public static float Round(float f) { return MathF.Round(f); }
 	}
