@@ -23,8 +23,8 @@ public class Gardge_GUI : MonoBehaviour {
 
 	public GameObject[] body;
 	public GameObject[] wheel;
-	private int selectedIndex1=0;
-	private int selectedIndex2=4;
+	private int selectedBodyIndex=0;
+	private int selectedWheelIndex=4;
 
 	public Texture selectTexture;
 	public Texture selectWheelTexture;
@@ -92,49 +92,49 @@ public class Gardge_GUI : MonoBehaviour {
 	{
 		if(GUI.Button(rects[0],"",emptyStyle))
 		{
-			selectedIndex1=0;
-			setCarShape(selectedIndex1);
+			selectedBodyIndex=0;
+			setCarShape(selectedBodyIndex);
 		}
 		if(GUI.Button(rects[1],"",emptyStyle))
 		{
-			selectedIndex1=1;
-			setCarShape(selectedIndex1);
+			selectedBodyIndex=1;
+			setCarShape(selectedBodyIndex);
 		}
 		if(GUI.Button(rects[2],"",emptyStyle))
 		{
-			selectedIndex1=2;
-			setCarShape(selectedIndex1);
+			selectedBodyIndex=2;
+			setCarShape(selectedBodyIndex);
 		}
 		if(GUI.Button(rects[3],"",emptyStyle))
 		{
-			selectedIndex1=3;
-			setCarShape(selectedIndex1);
+			selectedBodyIndex=3;
+			setCarShape(selectedBodyIndex);
 		}
 
 		if(GUI.Button(rects[4],"",emptyStyle))
 		{
 			// Same effect as setWheelShape(4).
-			selectedIndex2=4;
+			selectedWheelIndex=4;
 			for(var i=0;i<wheel.Length;i++)
-				wheel[i].GetComponent<Renderer>().material = colors[selectedIndex2];
+				wheel[i].GetComponent<Renderer>().material = colors[selectedWheelIndex];
 
-			PlayerPrefs.SetInt("selectedWheel",selectedIndex2);
+			PlayerPrefs.SetInt("selectedWheel",selectedWheelIndex);
 
 		}
 		if(GUI.Button(rects[5],"",emptyStyle))
 		{
-			selectedIndex2=5;
-			setWheelShape(selectedIndex2);
+			selectedWheelIndex=5;
+			setWheelShape(selectedWheelIndex);
 		}
 		if(GUI.Button(rects[6],"",emptyStyle))
 		{
-			selectedIndex2=6;
-			setWheelShape(selectedIndex2);
+			selectedWheelIndex=6;
+			setWheelShape(selectedWheelIndex);
 		}
 		if(GUI.Button(rects[7],"",emptyStyle))
 		{
-			selectedIndex2=7;
-			setWheelShape(selectedIndex2);
+			selectedWheelIndex=7;
+			setWheelShape(selectedWheelIndex);
 		}
 	}
 	public void OnGUI () {
