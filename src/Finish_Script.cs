@@ -9,9 +9,9 @@ public class Finish_Script : MonoBehaviour
  /// </summary>
  public void OnTriggerEnter(Collider other)
  {
-        if(other.GetComponent<Collider>().tag == "AI")
+        if(other.tag == "AI")
         Debug.Log("You Lose the Game");
-        if(other.GetComponent<Collider>().tag == "Player")
+        if(other.tag == "Player")
         Debug.Log("You Win the Game");
  }
 }
